@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Client
+{
+    public class AppMain : Application
+    {
+    }
+}

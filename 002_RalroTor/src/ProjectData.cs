@@ -103,7 +103,7 @@ namespace RalroTor
 				throw new ArgumentException("Task name does already exist!");
             }
 
-			Task newTask = new Task(taskStart, taskEnd, taskName, taskDescription);
+			Task newTask = new Task(taskEnd, taskStart, taskName, taskDescription);
 			TaskList.Add(newTask);
 		}
 

@@ -192,5 +192,21 @@ namespace Unittest_on_lib
             // object replaces it with this instance.
             Assert.AreEqual(ProjectDataTest1, ProjectCollectionNewInstance1.FindProjectByName(ProjectDataTest1.ProjectName));
         }
+
+        //A task within the project's days is added to the stored project;
+        //one that ends after the project is refused.
+        [Test]
+        [ExpectedException(typeof(ArgumentOutOfRangeException))]
+        public void TestProjectCollection_AddTaskToProject_ExceptionThrown_OutsideProjectPeriod()
+        {
+            ProjectCollection ProjectCollectionNewInstance1 = ProjectCollection.Instance;
+            ProjectData ProjectDataTest1 = new ProjectData("Period project", new DateTime(2026, 3, 1), new DateTime(2026, 3, 10), "Admin");
+            ProjectCollectionNewInstance1.Add(ProjectDataTest1);
+
+            ProjectCollectionNewInstance1.AddTaskToProject(ProjectDataTest1, new Task(new DateTime(2026, 3, 10), new DateTime(2026, 3, 1), "Task 1"));
+            Assert.AreEqual(1, ProjectCollectionNewInstance1.GetObservableTaskList(ProjectDataTest1).Count);
+
+            ProjectCollectionNewInstance1.AddTaskToProject(ProjectDataTest1, new Task(new DateTime(2026, 3, 11), new DateTime(2026, 3, 1), "Task 2"));
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading.Tasks;
 using NUnit.Framework;
 using RalroTor;
 
@@ -103,6 +102,18 @@ namespace Unittest_on_lib
             ProjectData Project1 = new ProjectData("Project 1", "Admin");
 
             Project1.AddTask(DateTime.Now, DateTime.Now, taskNameToBeAdded, "Dette er en test");
+        }
+
+        [Test]
+        //A task by values from the 1st to the 10th keeps its start and end.
+        public void TestProjectData_AddTaskValue_MultiDayTaskAdded()
+        {
+            ProjectData Project1 = new ProjectData("Project 1", "Admin");
+
+            Project1.AddTask(new DateTime(2026, 3, 10), new DateTime(2026, 3, 1), "Task 1", "Dette er en test");
+
+            Assert.AreEqual(new DateTime(2026, 3, 1), Project1.TaskList[0].TaskStart);
+            Assert.AreEqual(new DateTime(2026, 3, 10), Project1.TaskList[0].TaskEnd);
         }
     }
 }

@@ -22,22 +22,22 @@ namespace RalroTor
 		public ObjectType TypeCode { get; private set; }
 		public byte[] SentObject { get; private set; }
 
-		public EncapsulationClass(ProjectData projectIn)
+		public EncapsulationClass(ProjectData projectIn) : this(ObjectType.ProjectData, projectIn)
 		{
-			TypeCode = ObjectType.ProjectData;
-			SentObject = new ObjectToByteArray().SerializeObject(projectIn);
 		}
 
-		public EncapsulationClass(ChatMessageEncapsulation chatMessageIn)
+		public EncapsulationClass(ChatMessageEncapsulation chatMessageIn) : this(ObjectType.ChatMessageEncapsulation, chatMessageIn)
 		{
-			TypeCode = ObjectType.ChatMessageEncapsulation;
-			SentObject = new ObjectToByteArray().SerializeObject(chatMessageIn);
 		}
 
-		public EncapsulationClass(User userIn)
+		public EncapsulationClass(User userIn) : this(ObjectType.User, userIn)
 		{
-			TypeCode = ObjectType.User;
-			SentObject = new ObjectToByteArray().SerializeObject(userIn);
+		}
+
+		private EncapsulationClass(ObjectType typeCode, object objectToSend)
+		{
+			TypeCode = typeCode;
+			SentObject = new ObjectToByteArray().SerializeObject(objectToSend);
 		}
 
 		/// <summary>

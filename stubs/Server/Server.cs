@@ -26,7 +26,7 @@ namespace Server
     {
         static readonly object Lock = new object();
         static readonly Dictionary<string, string> Accounts = new Dictionary<string, string>();
-        static readonly List<ProjectData> Projects = new List<ProjectData>();
+        static readonly ProjectCollection Projects = ProjectCollection.Instance;
         static readonly List<Connection> Connections = new List<Connection>();
         static readonly ObjectToByteArray Serializer = new ObjectToByteArray();
 
@@ -91,7 +91,7 @@ namespace Server
                 if (valid)
                 {
                     connection.UserName = login.Username;
-                    foreach (ProjectData project in Projects)
+                    foreach (ProjectData project in Projects.GetObservableProjects())
                         Send(connection, new EncapsulationClass(project));
                 }
                 return;
@@ -114,11 +114,7 @@ namespace Server
             else if (message.TypeCode == ObjectType.ProjectData)
             {
                 ProjectData project = Serializer.DeSerializeObject<ProjectData>(message.SentObject);
-                int index = Projects.FindIndex(x => x.ProjectName == project.ProjectName);
-                if (index >= 0)
-                    Projects[index] = project;
-                else
-                    Projects.Add(project);
+                Projects.Add(project);
                 Console.WriteLine("Project {0} from {1}", project.ProjectName, connection.UserName);
                 SendToOthers(connection, message);
             }

@@ -16,7 +16,6 @@ namespace Client
         private NetworkStream stream;
         private EventDrivenShare EDS;
         private MainWindow GUI;
-        private byte[] bytes;
         private ObjectToByteArray serializer = new ObjectToByteArray();
 
         /// <summary>
@@ -45,15 +44,18 @@ namespace Client
         /// </returns>
         public bool TryConnect(IPAddress ip, int port, User user)
         {
+            TcpClient tcpClient = null;
             try
             {
-                TcpClient tcpClient = new TcpClient();
+                tcpClient = new TcpClient();
                 tcpClient.Connect(ip, port);
                 stream = tcpClient.GetStream();
                 return true;
             }
             catch (Exception E)
             {
+                if (tcpClient != null)
+                    tcpClient.Close();
                 EDS.ChatMessage = E.Message;
                 return false;
             }
@@ -76,38 +78,32 @@ namespace Client
         /// Listen for data received from the server.
         /// </summary>
         /// <remarks>
-        /// If an IOException is thrown then the stream is closed and connected is set to false.
+        /// If the stream fails or ends, as it does when the server closes the connection, then the stream is closed and connected is set to false.
+        /// The loop also ends once Disconnect has taken the stream away.
         /// </remarks>
         public void ClientRecv()
         {
             bool connected = true;
-            while (connected)
+            while (connected && stream != null)
             {
-                bytes = new byte[4096];
-                stream.Flush();
                 if (stream != null)
                 {
+                    stream.Flush();
                     try
                     {
-                        int read = 0;
-                        // Read openTCP packets into bytearray.
-                        // bytes is readonly if the Encapsulation is too big to fit.
-                        if (!bytes.IsReadOnly)
-                            read = stream.Read(bytes, 0, bytes.Length);
+                        // Read one whole encapsulation from the stream, however TCP split it or joined it to the next one.
+                        EncapsulationClass encapsulation = serializer.DeSerializeObject<EncapsulationClass>(stream);
 
                         try
                         {
-                            if (read != 0)
-                                DistributedData(bytes);
-                            else
-                                EDS.ChatMessage = "You received unexpected data";
+                            DistributedData(encapsulation);
                         }
                         catch (SerializationException)
                         {
                             EDS.ChatMessage = "There were an error reading from the network stream. If you are missing a project please try and reconnect!";
                         }
                     }
-                    catch (IOException)
+                    catch (Exception E) when (E is IOException || E is SerializationException)
                     {
                         EDS.ChatMessage = "There were an error reading from network stream";
                         connected = false;
@@ -132,20 +128,9 @@ namespace Client
         /// <summary>
         /// Distributes data received to relevant areas
         /// </summary>
-        private void DistributedData(byte[] byteArray)
+        private void DistributedData(EncapsulationClass encapsulation)
         {
-            EncapsulationClass encapsulation;
             byte[] reply = serializer.SerializeObject(new EncapsulationClass(new ChatMessageEncapsulation("")));
-
-            // Convert and opens encapsulated message
-            try
-            {
-                encapsulation = serializer.DeSerializeObject<EncapsulationClass>(byteArray);
-            }
-            catch (SerializationException)
-            {
-                throw;
-            }
 
             // Deserialize accordingly, send reply.
             stream.Flush();

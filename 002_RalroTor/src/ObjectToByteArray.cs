@@ -18,7 +18,7 @@ namespace RalroTor
 		}
 
 		/// <summary>
-		/// Reads the first object in the bytes; whatever follows it, such as the rest of a read buffer, is ignored.
+		/// Reads the first object in the bytes; whatever follows it is ignored.
 		/// </summary>
 		public T DeSerializeObject<T>(byte[] bytes)
 		{
@@ -26,6 +26,15 @@ namespace RalroTor
 			{
 				return (T)new BinaryFormatter().Deserialize(stream);
 			}
+		}
+
+		/// <summary>
+		/// Reads the next object from the stream, and no byte past it, so an object that follows stays for the next call.
+		/// A stream that has ended throws a SerializationException.
+		/// </summary>
+		public T DeSerializeObject<T>(Stream stream)
+		{
+			return (T)new BinaryFormatter().Deserialize(stream);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using RalroTor;
 using NUnit.Framework;
 
@@ -8,23 +9,33 @@ namespace Unittest_on_lib
     public class EncapsulationClassTestSuite
     {
         [Test]
-        //A project goes through the envelope and the serializer as the client's
-        //Network sends it, and is read back from a whole 4096-byte read buffer.
+        //A project too big for one 4096-byte read and a chat message written right behind it
+        //go through the envelope and the serializer as the client's Network sends them, and
+        //are read back whole, one at a time, from the stream as Network reads it.
         public void TestEncapsulationClass_ProjectData_RoundTrip()
         {
             ObjectToByteArray serializer = new ObjectToByteArray();
             ProjectData project = new ProjectData("Project 1", new DateTime(2026, 3, 1), new DateTime(2026, 3, 31), "Admin");
-            project.AddTask(new Task(new DateTime(2026, 3, 10), new DateTime(2026, 3, 2), "Task 1", "Dette er en test"));
+            for (int i = 0; i < 100; i++)
+                project.AddTask(new Task(new DateTime(2026, 3, 10), new DateTime(2026, 3, 2), "Task " + i, "Dette er en test"));
+            ChatMessageEncapsulation chatMessage = new ChatMessageEncapsulation("Admin");
+            chatMessage.ChatMessageContent = "Hej";
 
-            byte[] bytes = new byte[4096];
+            MemoryStream stream = new MemoryStream();
             byte[] sent = serializer.SerializeObject(new EncapsulationClass(project));
-            sent.CopyTo(bytes, 0);
+            stream.Write(sent, 0, sent.Length);
+            Assert.Greater(sent.Length, 4096);
+            sent = serializer.SerializeObject(new EncapsulationClass(chatMessage));
+            stream.Write(sent, 0, sent.Length);
+            stream.Position = 0;
 
-            EncapsulationClass received = serializer.DeSerializeObject<EncapsulationClass>(bytes);
+            EncapsulationClass received = serializer.DeSerializeObject<EncapsulationClass>(stream);
             ProjectData receivedProject = serializer.DeSerializeObject<ProjectData>(received.SentObject);
+            EncapsulationClass receivedChat = serializer.DeSerializeObject<EncapsulationClass>(stream);
 
             Assert.AreEqual(ObjectType.ProjectData, received.TypeCode);
             Assert.AreEqual(project.ToString(), receivedProject.ToString());
+            Assert.AreEqual("Hej", serializer.DeSerializeObject<ChatMessageEncapsulation>(receivedChat.SentObject).ChatMessageContent);
         }
     }
 }

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using RalroTor;
 
@@ -65,7 +64,7 @@ namespace Server
             {
                 while (true)
                 {
-                    EncapsulationClass message = (EncapsulationClass)new BinaryFormatter().Deserialize(connection.Stream);
+                    EncapsulationClass message = Serializer.DeSerializeObject<EncapsulationClass>(connection.Stream);
                     lock (Lock)
                         Handle(connection, message);
                 }

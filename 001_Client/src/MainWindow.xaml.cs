@@ -533,11 +533,12 @@ namespace Client
                 // day width.
                 width = (DaysBetweenTaskAndTask(pd.ProjectStart, pd.ProjectEnd) * GanttChart.OneDayInPxWidth) + (DaysBetweenTaskAndTask(pd.ProjectStart, pd.ProjectEnd) * GanttChart.ElementHorizontalPadding);
 
-                // The height is one row plus padding per task. If that is shorter than the
+                // The height is one row plus padding per task, and per date row above the tasks
+                // (the two rows that DrawGanttTaskBody skips). If that is shorter than the
                 // viewport, the viewport height is used so the canvas fills the view. TotalTasks
                 // is set in CreateGanttButton_Click, so it reflects the project selected when the
                 // chart was opened.
-                double tempHeight = ((GanttChart.TotalTasks) * GanttChart.OneElementInPxHeight) + (GanttChart.TotalTasks * GanttChart.ElementVerticalPadding);
+                double tempHeight = ((GanttChart.TotalTasks + 2) * GanttChart.OneElementInPxHeight) + ((GanttChart.TotalTasks + 2) * GanttChart.ElementVerticalPadding);
                 if (tempHeight < GanttScrollviewer.ActualHeight)
                     height = GanttScrollviewer.ActualHeight;
                 else
@@ -744,9 +745,10 @@ namespace Client
         private void ClearUI()
         {
             ChatTextBox.Clear();
-            TaskList.DataContext = null;
-            // After logout the combo box returns to its first item.
+            // After logout the combo box returns to its first item. That selection rebinds the
+            // task list, so the list is cleared after it.
             ProjectComboBox.SelectedIndex = 0;
+            TaskList.DataContext = null;
             ProjectInfoLabel.Content = "";
         }
         private void ConnectMenuLoggedIn()
@@ -1095,7 +1097,7 @@ namespace Client
                 // If the login fails, the receive thread is stopped. The stream is closed only if
                 // the abort is still pending.
                 NetThread.Abort();
-                if (NetThread.ThreadState.Equals(System.Threading.ThreadState.AbortRequested))
+                if (NetThread.ThreadState.HasFlag(System.Threading.ThreadState.AbortRequested))
                     StreamHandler.Disconnect();
             }
 

@@ -17,9 +17,11 @@ namespace Unittest_on_lib
         public void TestProjectData_DeleteTask_ExceptionThrown_TaskNotExist()
         {
             ProjectData DeleteTask_TestProject = new ProjectData("ProjektTest1", "Admin");
-            // Start and end are both DateTime.Now here, so a zero-length task must be accepted.
-            Task TaskForTaskList1 = new Task(DateTime.Now, DateTime.Now, "Task 1");
-            Task TaskForTaskList2 = new Task(DateTime.Now, DateTime.Now, "Task 2");
+            // Start and end are both one reading of DateTime.Now here, so a zero-length task must
+            // be accepted.
+            DateTime now = DateTime.Now;
+            Task TaskForTaskList1 = new Task(now, now, "Task 1");
+            Task TaskForTaskList2 = new Task(now, now, "Task 2");
 
             DeleteTask_TestProject.AddTask(TaskForTaskList1);
             DeleteTask_TestProject.AddTask(TaskForTaskList2);
@@ -32,8 +34,9 @@ namespace Unittest_on_lib
         public void TestProjectData_DeleteTask_TaskExists()
         {
             ProjectData DeleteTask_TestProject = new ProjectData("ProjektTest1", "Admin");
-            Task TaskForTaskList1 = new Task(DateTime.Now, DateTime.Now, "Task 1");
-            Task TaskForTaskList2 = new Task(DateTime.Now, DateTime.Now, "Task 2");
+            DateTime now = DateTime.Now;
+            Task TaskForTaskList1 = new Task(now, now, "Task 1");
+            Task TaskForTaskList2 = new Task(now, now, "Task 2");
 
             DeleteTask_TestProject.AddTask(TaskForTaskList1);
             DeleteTask_TestProject.AddTask(TaskForTaskList2);
@@ -48,7 +51,8 @@ namespace Unittest_on_lib
         {
             ProjectData Project1 = new ProjectData("Project 1", "Admin");
 
-            Task TaskForTaskList1 = new Task(DateTime.Now, DateTime.Now, "Task 1");
+            DateTime now = DateTime.Now;
+            Task TaskForTaskList1 = new Task(now, now, "Task 1");
 
             Project1.AddTask(TaskForTaskList1);
 
@@ -62,10 +66,11 @@ namespace Unittest_on_lib
         {
             ProjectData Project1 = new ProjectData("Project 1", "Admin");
 
-            Task TaskForTaskList1 = new Task(DateTime.Now, DateTime.Now, "Task 1");
+            DateTime now = DateTime.Now;
+            Task TaskForTaskList1 = new Task(now, now, "Task 1");
             // This task has the same name as the first one, so AddTask(Task) replaces the earlier
             // task instead of adding a second one.
-            Task TaskForTaskList2 = new Task(DateTime.Now, DateTime.Now, "Task 1");
+            Task TaskForTaskList2 = new Task(now, now, "Task 1");
 
             Project1.AddTask(TaskForTaskList1);
             Project1.AddTask(TaskForTaskList2);
@@ -86,10 +91,11 @@ namespace Unittest_on_lib
             ProjectData Project1 = new ProjectData("Project 1", "Admin");
             string nameOfTask = "Task1";
 
-            Project1.AddTask(DateTime.Now, DateTime.Now, nameOfTask, "Dette er en test");
+            DateTime now = DateTime.Now;
+            Project1.AddTask(now, now, nameOfTask, "Dette er en test");
             // The names match exactly, so different descriptions do not make the second task
             // distinct.
-            Project1.AddTask(DateTime.Now, DateTime.Now, nameOfTask, "Dette er endnu en test");
+            Project1.AddTask(now, now, nameOfTask, "Dette er endnu en test");
         }
 
         [Test]
@@ -101,7 +107,8 @@ namespace Unittest_on_lib
 
             ProjectData Project1 = new ProjectData("Project 1", "Admin");
 
-            Project1.AddTask(DateTime.Now, DateTime.Now, taskNameToBeAdded, "Dette er en test");
+            DateTime now = DateTime.Now;
+            Project1.AddTask(now, now, taskNameToBeAdded, "Dette er en test");
         }
 
         [Test]

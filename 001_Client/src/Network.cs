@@ -122,7 +122,15 @@ namespace Client
         {
             // Serialize the object, send it to the server
             byte[] bytes = serializer.SerializeObject(e.Encapsulation);
-            stream.Write(bytes, 0, bytes.Length);
+            // The stream fails, or is already closed by ClientRecv, once the server has closed the connection.
+            try
+            {
+                stream.Write(bytes, 0, bytes.Length);
+            }
+            catch (Exception E) when (E is IOException || E is ObjectDisposedException)
+            {
+                EDS.ChatMessage = "There were an error writing to the network stream";
+            }
         }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace Client
         public void ClientRecv()
         {
             bool connected = true;
-            while (connected && stream != null)
+            while (connected)
             {
                 if (stream != null)
                 {
@@ -112,6 +112,8 @@ namespace Client
                     }
 
                 }
+                else
+                    connected = false;
             }
         }
 

@@ -24,7 +24,7 @@ namespace RalroTor
 		{
 			using (MemoryStream stream = new MemoryStream(bytes))
 			{
-				return (T)new BinaryFormatter().Deserialize(stream);
+				return DeSerializeObject<T>(stream);
 			}
 		}
 

@@ -164,11 +164,11 @@ namespace Client
         {
             if (ProjectComboBox.SelectedItem != null)
             {
-                ProjectData pdod = ProjectComboBox.SelectedItem as ProjectData;
+                ProjectData pd = ProjectComboBox.SelectedItem as ProjectData;
                 // The tasks are counted here because SetTaskCanvasSize takes the canvas height
                 // from TotalTasks.
                 GanttChart.TotalTasks = 0;
-                foreach (Task _task in pdod.TaskList)
+                foreach (Task _task in pd.TaskList)
                 {
                     GanttChart.TotalTasks += 1;
                 }
@@ -1217,7 +1217,7 @@ namespace Client
         #endregion
         #endregion
 
-#region DATEZZZZ
+#region Date Calculations
         public static int DaysBetweenTaskAndTask(DateTime startTime, DateTime endTime) // Calculate days between a task and tasj end day
         {
             // return the calculated days, but if its only 1 day, return 1 instead of 0

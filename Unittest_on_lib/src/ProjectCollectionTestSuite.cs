@@ -177,7 +177,7 @@ namespace Unittest_on_lib
             ProjectCollectionNewInstance1.Add(ProjectDataTest1);
 
             // A missing name must throw rather than return null.
-            ProjectData argh = ProjectCollectionNewInstance1.FindProjectByName(projectNameTest);
+            ProjectCollectionNewInstance1.FindProjectByName(projectNameTest);
         }
 
         //Test if the entered value is found
